@@ -54,7 +54,7 @@ namespace ValriTia.WindowsMobile.UI
         /// This is set in a field initializer, so it is already available when the constructor
         /// calls ResizeResources before InitializeComponent.
         /// </summary>
-        private readonly string m_appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        private readonly string m_appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         private string m_statusLabel;
         private Font m_statusLabelFont = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold);
         private ImageTypes m_selectedImage;
@@ -84,16 +84,13 @@ namespace ValriTia.WindowsMobile.UI
 
             var resourceManager = ResourceManager.Instance;
             resourceManager.CallingAssembly = Assembly.GetCallingAssembly();
-            // The handler is subscribed before the culture is assigned below. If the assignment
-            // raises CultureChanged, InitImage runs before m_worker exists, and SetImage returns
-            // early because m_worker is still null.
-            ResourceManager.Instance.CultureChanged += Instance_CultureChanged;
 
             //default Culture
             My.Application.CurrentCulture = My.Application.DefaultCulture;
             // This fixed culture is assigned last, so it is the one in effect when the default
             // image and the title texts are read.
             My.Application.CurrentCulture = new CultureInfo("de-DE");
+            ResourceManager.Instance.CultureChanged += Instance_CultureChanged;
             m_selectedImage = GetDefaultImage(My.Application.CurrentCulture);
            
             //FormMain
@@ -190,10 +187,10 @@ namespace ValriTia.WindowsMobile.UI
         public void ResizeResources()
         {
             //Check if we have already resized for this screen size
-            var path = m_appPath + @"\images\resized.txt";
-            if (!Directory.Exists(m_appPath + @"\images"))
+            var path = m_appPath + @"/images/resized.txt";
+            if (!Directory.Exists(m_appPath + @"/images"))
             {
-                Directory.CreateDirectory(m_appPath + @"\images");
+                Directory.CreateDirectory(m_appPath + @"/images");
             }
             if (File.Exists(path))
             {
@@ -210,12 +207,12 @@ namespace ValriTia.WindowsMobile.UI
 
             //resize all bitmap resources
             var scale = 1f / My.Screen.HeightScaleFactor;
-            var files = Directory.GetFiles(m_appPath + @"\images\", "*.png");
+            var files = Directory.GetFiles(m_appPath + @"/images/", "*.png");
             foreach (var file in files)
             {
                 ImageHelper.Resize(file, scale);
             }
-            var fw = File.CreateText(m_appPath + @"\images\resized.txt");
+            var fw = File.CreateText(m_appPath + @"/images/resized.txt");
             fw.Write(My.Screen.Height.ToString());
             fw.Close();
         }
@@ -264,14 +261,14 @@ namespace ValriTia.WindowsMobile.UI
             
             titleBarTouchList.BackColor = Color.FromArgb(2, 67, 138);
 
-            titleBarTouchList.RightButtonImage = m_appPath + @"\images\button_exit.png";
-            titleBarTouchList.RightButtonImageDown = m_appPath + @"\images\button_exit_down.png";
+            titleBarTouchList.RightButtonImage = m_appPath + @"/images/button_exit.png";
+            titleBarTouchList.RightButtonImageDown = m_appPath + @"/images/button_exit_down.png";
         }
 
         private void InitWait()
         {
             m_animation = new Animation();
-            m_animation.Image = new Bitmap(m_appPath + @"\images\loader.gif");
+            m_animation.Image = new Bitmap(m_appPath + @"/images/loader.gif");
             m_animation.Location = new Point(My.Screen.Width / 2 - 35, My.Screen.Height / 4);
             Controls.Add(m_animation);
         }
@@ -628,16 +625,16 @@ namespace ValriTia.WindowsMobile.UI
         {
             switch (selectedImage)
             {
-                case ImageTypes.RADAR_NL: return new Bitmap(m_appPath + @"\images\valritia_nl_wait.png");
-                case ImageTypes.RADAR_EU: return new Bitmap(m_appPath + @"\images\valritia_eu_wait.png");
-                case ImageTypes.RADAR_DE: return new Bitmap(m_appPath + @"\images\valritia_de_wait.png");
-                case ImageTypes.RADAR_SCAN: return new Bitmap(m_appPath + @"\images\valritia_scan_wait.png");
-                case ImageTypes.SATELLIET_NL: return new Bitmap(m_appPath + @"\images\satelliet_nl_wait.png");
-                case ImageTypes.SATELLIET_EU: return new Bitmap(m_appPath + @"\images\satelliet_eu_wait.png");
-                case ImageTypes.SATELLIET_DE: return new Bitmap(m_appPath + @"\images\satelliet_de_wait.png");
-                case ImageTypes.LOCAL_AREA_1: return new Bitmap(m_appPath + @"\images\valritia_nl_wait.png");
-                case ImageTypes.LOCAL_AREA_2: return new Bitmap(m_appPath + @"\images\valritia_nl_wait.png");
-                default: return new Bitmap(m_appPath + @"\images\valritia_nl_wait.png");
+                case ImageTypes.RADAR_NL: return new Bitmap(m_appPath + @"/images/valritia_nl_wait.png");
+                case ImageTypes.RADAR_EU: return new Bitmap(m_appPath + @"/images/valritia_eu_wait.png");
+                case ImageTypes.RADAR_DE: return new Bitmap(m_appPath + @"/images/valritia_de_wait.png");
+                case ImageTypes.RADAR_SCAN: return new Bitmap(m_appPath + @"/images/valritia_scan_wait.png");
+                case ImageTypes.SATELLIET_NL: return new Bitmap(m_appPath + @"/images/satelliet_nl_wait.png");
+                case ImageTypes.SATELLIET_EU: return new Bitmap(m_appPath + @"/images/satelliet_eu_wait.png");
+                case ImageTypes.SATELLIET_DE: return new Bitmap(m_appPath + @"/images/satelliet_de_wait.png");
+                case ImageTypes.LOCAL_AREA_1: return new Bitmap(m_appPath + @"/images/valritia_nl_wait.png");
+                case ImageTypes.LOCAL_AREA_2: return new Bitmap(m_appPath + @"/images/valritia_nl_wait.png");
+                default: return new Bitmap(m_appPath + @"/images/valritia_nl_wait.png");
             }
 
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using mirabyte.Mobile.TouchControls.TouchListBox;
+using mirabyte.Mobile.TouchControls;
 using System.Reflection;
 using ValriTia.WindowsMobile.Framework;
 using Valritia.WindowsMobile.Framework;
@@ -19,7 +19,7 @@ namespace ValriTia.WindowsMobile.UI
         #region constructors
         public PageBuilder()
         {
-            m_appPath = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            m_appPath = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
         #endregion
         #region methods
@@ -61,7 +61,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = "Nederlands";
             touchListItem.Tag = CultureInfo.GetCultureInfo("nl-NL");
-            touchListItem.ItemIcon = m_appPath + "\\images\\netherlands.png";
+            touchListItem.ItemIcon = m_appPath + "/images/netherlands.png";
             touchListItem.ShowItemIcon = true;
             items.Add(touchListItem);
 
@@ -69,7 +69,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = "Deutsch";
             touchListItem.Tag = CultureInfo.GetCultureInfo("de-DE");
-            touchListItem.ItemIcon = m_appPath + "\\images\\germany.png";
+            touchListItem.ItemIcon = m_appPath + "/images/germany.png";
             touchListItem.ShowItemIcon = true;
             items.Add(touchListItem);
 
@@ -77,7 +77,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = "Svenska";
             touchListItem.Tag = CultureInfo.GetCultureInfo("sv-SE");
-            touchListItem.ItemIcon = m_appPath + "\\images\\sweden.png";
+            touchListItem.ItemIcon = m_appPath + "/images/sweden.png";
             touchListItem.ShowItemIcon = true;
             items.Add(touchListItem);
 
@@ -85,7 +85,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = "Norsk";
             touchListItem.Tag = CultureInfo.GetCultureInfo("nb-NO");
-            touchListItem.ItemIcon = m_appPath + "\\images\\norway.png";
+            touchListItem.ItemIcon = m_appPath + "/images/norway.png";
             touchListItem.ShowItemIcon = true;
             items.Add(touchListItem);
 
@@ -93,7 +93,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = "Suomen";
             touchListItem.Tag = CultureInfo.GetCultureInfo("fi-FI");
-            touchListItem.ItemIcon = m_appPath + "\\images\\finland.png";
+            touchListItem.ItemIcon = m_appPath + "/images/finland.png";
             touchListItem.ShowItemIcon = true;
             items.Add(touchListItem);
 
@@ -121,7 +121,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = GetText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("radar_local_text"));
             touchListItem.SubText = GetSubText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("radar_local_text"));
-            touchListItem.ItemIcon = m_appPath + "\\images\\valritia.png";
+            touchListItem.ItemIcon = m_appPath + "/images/valritia.png";
             touchListItem.ShowItemIcon = true;
             // Parsing ignores case. If the resource value names no ImageTypes member, Enum.Parse
             // throws ArgumentException and no pages are built.
@@ -131,7 +131,7 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = GetText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("radar_europe_text"));
             touchListItem.SubText = GetSubText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("radar_europe_text"));
-            touchListItem.ItemIcon = m_appPath + "\\images\\valritia.png";
+            touchListItem.ItemIcon = m_appPath + "/images/valritia.png";
             touchListItem.ShowItemIcon = true;
             touchListItem.Tag = Valritia.WindowsMobile.Framework.ImageTypes.ValritiaEuropa;
             items.Add(touchListItem);
@@ -142,7 +142,7 @@ namespace ValriTia.WindowsMobile.UI
                 touchListItem = new TouchListItem();
                 touchListItem.Text = GetText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("satellite_local_text"));
                 touchListItem.SubText = GetSubText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("satellite_local_text"));
-                touchListItem.ItemIcon = m_appPath + "\\images\\satelliet.png";
+                touchListItem.ItemIcon = m_appPath + "/images/satelliet.png";
                 touchListItem.ShowItemIcon = true;
                 touchListItem.Tag = Valritia.WindowsMobile.Framework.ImageTypes.SatellietNederland;
                 items.Add(touchListItem);
@@ -154,7 +154,7 @@ namespace ValriTia.WindowsMobile.UI
                 touchListItem = new TouchListItem();
                 touchListItem.Text = GetText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("satellite_local_text"));
                 touchListItem.SubText = GetSubText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("satellite_local_text"));
-                touchListItem.ItemIcon = m_appPath + "\\images\\satelliet.png";
+                touchListItem.ItemIcon = m_appPath + "/images/satelliet.png";
                 touchListItem.ShowItemIcon = true;
                 touchListItem.Tag = Valritia.WindowsMobile.Framework.ImageTypes.SatellietDuitsland;
                 items.Add(touchListItem);
@@ -163,9 +163,14 @@ namespace ValriTia.WindowsMobile.UI
             touchListItem = new TouchListItem();
             touchListItem.Text = GetText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("satellite_europe_text"));
             touchListItem.SubText = GetSubText(ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("satellite_europe_text"));
-            touchListItem.ItemIcon = m_appPath + "\\images\\satelliet.png";
+            touchListItem.ItemIcon = m_appPath + "/images/satelliet.png";
             touchListItem.ShowItemIcon = true;
             touchListItem.Tag = Valritia.WindowsMobile.Framework.ImageTypes.SatellietEuropa;
+            items.Add(touchListItem);
+
+            touchListItem = new TouchListItem();
+            touchListItem.Text = ValriTia.WindowsMobile.Framework.ResourceManager.Instance.GetString("language_text");
+            touchListItem.Tag = "language";
             items.Add(touchListItem);
 
             return items;
