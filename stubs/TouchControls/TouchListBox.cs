@@ -23,7 +23,6 @@ namespace mirabyte.Mobile.TouchControls
             Items = new List<TouchListItem>();
             ItemHeight = 40;
             Font = new Font(FontFamily.GenericSansSerif, 14F, FontStyle.Bold);
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
             // Takes no focus: the form's KeyDown gets the arrow keys and moves the selection.
             SetStyle(ControlStyles.Selectable, false);
         }
