@@ -8,7 +8,6 @@ namespace ValriTia.WindowsMobile.Framework
         public static class Application
         {
             private static CultureInfo m_currentCulture = CultureInfo.CurrentUICulture;
-            private static CultureInfo m_defaultCulture = new CultureInfo("nl-NL");
 
             /// <summary>
             /// The culture of the UI thread and of every ResourceManager lookup. Setting it raises
@@ -29,11 +28,7 @@ namespace ValriTia.WindowsMobile.Framework
             /// <summary>
             /// Starts as nl-NL, the language of the neutral string table.
             /// </summary>
-            public static CultureInfo DefaultCulture
-            {
-                get { return m_defaultCulture; }
-                set { m_defaultCulture = value; }
-            }
+            public static CultureInfo DefaultCulture { get; set; } = new CultureInfo("nl-NL");
 
             public static string GetResourceString(string name)
             {

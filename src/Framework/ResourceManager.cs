@@ -9,14 +9,10 @@ namespace ValriTia.WindowsMobile.Framework
     /// </summary>
     public class ResourceManager
     {
-        private static readonly ResourceManager m_instance = new ResourceManager();
         private Assembly m_callingAssembly;
         private System.Resources.ResourceManager m_resources;
 
-        public static ResourceManager Instance
-        {
-            get { return m_instance; }
-        }
+        public static ResourceManager Instance { get; } = new ResourceManager();
 
         /// <summary>
         /// Raised by My.Application when its CurrentCulture is set.

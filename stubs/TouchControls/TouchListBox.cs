@@ -21,7 +21,6 @@ namespace mirabyte.Mobile.TouchControls
         public TouchListBox()
         {
             Items = new List<TouchListItem>();
-            ItemHeight = 40;
             Font = new Font(FontFamily.GenericSansSerif, 14F, FontStyle.Bold);
             // Takes no focus: the form's KeyDown gets the arrow keys and moves the selection.
             SetStyle(ControlStyles.Selectable, false);
