@@ -350,6 +350,12 @@ namespace ValriTia.WindowsMobile.UI
             // A cleared flag lets SetImage start a request even if the last one did not reset it
             // yet.
             m_loading = false;
+            // The dropped frames are released, except the one still shown until the new page's
+            // first frame replaces it.
+            foreach (var cache in m_imageLoopList.Where(i => i.CachedImage != pictureBoxImage.Image))
+            {
+                cache.CachedImage.Dispose();
+            }
             m_imageCacheList.Clear();
             m_imageLoopList.Clear();
             SetImage(m_indexLoop, m_selectedImage);
@@ -419,26 +425,34 @@ namespace ValriTia.WindowsMobile.UI
                     Invoke(new System.Action(() =>
                     {
                         // Ignores a frame that arrives after the user switched to another page
-                        // type.
+                        // type. The lists and the index are only touched here, on the UI thread.
                         if (helper.ImageType == m_selectedImage)
                         {
-                            pictureBoxImage.Image = image;
+                            ShowImage(image);
+                            // Prevents a second entry for the same index and type when a frame is
+                            // fetched twice.
+                            var first = m_imageLoopList.FirstOrDefault(i => i.Index == helper.Index && i.ImageType== helper.ImageType);
+                            if (first == null)
+                            {
+                                m_imageCacheList.Add(new ImageCache(image,helper.ImageType));
+                            
+                                m_imageLoopList.Add(new ImageCache(
+                                    image,
+                                    helper.ImageType,
+                                    helper.Index));
+                            }
+
+                            // A frame requested before InitImage reset the loop does not advance it.
+                            if (helper.Index == m_indexLoop)
+                            {
+                                m_indexLoop++;
+                            }
+                        }
+                        else
+                        {
+                            image.Dispose();
                         }
                     }));
-                    // Prevents a second entry for the same index and type when a frame is fetched
-                    // twice.
-                    var first = m_imageLoopList.FirstOrDefault(i => i.Index == m_indexLoop && i.ImageType== m_selectedImage);
-                    if (first == null)
-                    {
-                        m_imageCacheList.Add(new ImageCache(pictureBoxImage.Image,m_selectedImage));
-                            
-                        m_imageLoopList.Add(new ImageCache(
-                            pictureBoxImage.Image,
-                            helper.ImageType,
-                            helper.Index));
-                    }
-
-                    m_indexLoop++;
                    
                 }
             }
@@ -455,8 +469,7 @@ namespace ValriTia.WindowsMobile.UI
         private void pictureBoxBottom_Paint(object sender, PaintEventArgs e)
         {
             // The label is stored in m_statusLabel so it is redrawn whenever the strip repaints.
-            e.Graphics.DrawString(m_statusLabel, m_statusLabelFont, new SolidBrush(Color.White), 6, 6);
-            e.Graphics.Dispose();
+            e.Graphics.DrawString(m_statusLabel, m_statusLabelFont, Brushes.White, 6, 6);
         }
 
         private void InitBackground()
@@ -511,6 +524,7 @@ namespace ValriTia.WindowsMobile.UI
             // m_statusLabel later.
             var gr = pictureBoxBottom.CreateGraphics(); //Is not accessible from Picturebox's paint event since the image will be refreshed.
             DrawLabel(text, m_statusLabelFont, ContentAlignment.TopLeft, 6, 6, gr);
+            gr.Dispose();
         }
 
         private void DrawLabel(string text, Font font, ContentAlignment alignment, int marginLeft, int marginTop,Graphics grx )
@@ -520,7 +534,7 @@ namespace ValriTia.WindowsMobile.UI
                 pictureBoxBottom.Refresh();
                 if (alignment==ContentAlignment.TopLeft)
                 {
-                    grx.DrawString(text, font, new SolidBrush(Color.White), marginLeft, marginTop);
+                    grx.DrawString(text, font, Brushes.White, marginLeft, marginTop);
                     return;
                 }
                 if (alignment == ContentAlignment.TopCenter)
@@ -530,7 +544,7 @@ namespace ValriTia.WindowsMobile.UI
                     // 70.
                     var x= Width/2 - (int)strSize.Width/2 ;       
                     var rectSize = new Rectangle(x, 0, (int)strSize.Width, (int)strSize.Height);
-                    grx.DrawString(text, font, new SolidBrush(Color.White), rectSize);
+                    grx.DrawString(text, font, Brushes.White, rectSize);
                     return;
                 }
                 if (alignment == ContentAlignment.TopRight)
@@ -538,7 +552,7 @@ namespace ValriTia.WindowsMobile.UI
                     SizeF strSize= grx.MeasureString(text,font);  
                     var width=(int)grx.ClipBounds.Width-(int)strSize.Width;
                     var rectSize = new Rectangle(width, 0, (int)strSize.Width, (int)strSize.Height);
-                    grx.DrawString(text, font, new SolidBrush(Color.White), rectSize);
+                    grx.DrawString(text, font, Brushes.White, rectSize);
                     return;
                 }
 
@@ -592,7 +606,7 @@ namespace ValriTia.WindowsMobile.UI
             m_selectedImage = m_pageImages[m_pageIndex];
             Invoke(new System.Action(() =>
             {
-                pictureBoxImage.Image = GetWaitImage(m_selectedImage);
+                ShowImage(GetWaitImage(m_selectedImage));
             }));
             InitImage();
             ShiftImage(pictureBoxImage,"up");
@@ -612,10 +626,23 @@ namespace ValriTia.WindowsMobile.UI
             m_selectedImage = m_pageImages[m_pageIndex];
             Invoke(new System.Action(() =>
             {
-                pictureBoxImage.Image = GetWaitImage(m_selectedImage);
+                ShowImage(GetWaitImage(m_selectedImage));
             }));
             InitImage();
             ShiftImage(pictureBoxImage,"down");
+        }
+
+        /// <summary>
+        /// Shows the image and releases the one it replaces, unless the loop cache still holds it.
+        /// </summary>
+        private void ShowImage(Image image)
+        {
+            var shown = pictureBoxImage.Image;
+            pictureBoxImage.Image = image;
+            if (shown != null && m_imageLoopList.All(i => i.CachedImage != shown))
+            {
+                shown.Dispose();
+            }
         }
 
         /// <summary>
@@ -648,7 +675,7 @@ namespace ValriTia.WindowsMobile.UI
             if (direction == "up")
             {
                 pictureBoxImage.Top = (pictureBoxImage.Height);
-                for (int y = (int)pictureBoxImage.Width; y > -1; y -= (int)pictureBoxImage.Height / 5)
+                for (int y = (int)pictureBoxImage.Height; y > -1; y -= (int)pictureBoxImage.Height / 5)
                 {
                     pictureBoxImage.Top = y;
                     pictureBoxImage.Refresh();
@@ -658,7 +685,7 @@ namespace ValriTia.WindowsMobile.UI
             if (direction == "down")
             {
                 pictureBoxImage.Top = -(pictureBoxImage.Height);
-                for (int y = -(int)pictureBoxImage.Width; y < 1; y += (int)pictureBoxImage.Height / 5)
+                for (int y = -(int)pictureBoxImage.Height; y < 1; y += (int)pictureBoxImage.Height / 5)
                 {
                     pictureBoxImage.Top = y;
                     pictureBoxImage.Refresh();
@@ -736,6 +763,11 @@ namespace ValriTia.WindowsMobile.UI
 
         private void touchListBoxPages_ItemClick(object sender, int selectedIndex)
         {
+            // With no row selected there is nothing to pick.
+            if (selectedIndex < 0)
+            {
+                return;
+            }
             var item = touchListBoxPages.Items[selectedIndex];
             // A string tag "language" switches the same list to the language choices instead of
             // closing it.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using mirabyte.Mobile.TouchControls;
@@ -29,16 +30,44 @@ namespace ValriTia.WindowsMobile.UI.Tests
         [Fact]
         public void KeysAndVerticalDragsMoveThroughThePagesAndWrap()
         {
+            using (new ImageServerProcess())
             using (var program = new RunningProgram())
             {
+                RunningProgram.WaitUntil(() => program.Get<string>("m_statusLabel") == "Deutschland valritia");
+                var picture = program.Get<PictureBox>("pictureBoxImage");
+                var frame = picture.Image;
                 program.Key(Keys.Down);
                 Assert.Equal(ImageTypes.SatellietEuropa, program.Get<ImageTypes>("m_selectedImage"));
+                // The page that was left releases its frames.
+                Assert.Throws<ArgumentException>(() => frame.Width);
                 program.Key(Keys.Up);
                 Assert.Equal(ImageTypes.ValritiaDuitsland, program.Get<ImageTypes>("m_selectedImage"));
-                var picture = program.Get<PictureBox>("pictureBoxImage");
                 program.Raise(picture, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 300, 0));
                 program.Raise(picture, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
                 Assert.Equal(ImageTypes.ValritiaEuropa, program.Get<ImageTypes>("m_selectedImage"));
+
+                // A second switch while the first one's frame waits for the UI thread: that frame
+                // is not cached for the new page, whose loop starts at its own frame 0.
+                var worker = program.Get<OpenNETCF.ComponentModel.BackgroundWorker>("m_worker");
+                var switched = false;
+                RunningProgram.WaitUntil(() =>
+                {
+                    program.Run(() =>
+                    {
+                        if (!worker.IsBusy)
+                        {
+                            program.Key(Keys.Down);
+                            RunningProgram.WaitUntil(() => program.Get<int>("m_networkError") == 0);
+                            program.Key(Keys.Down);
+                            switched = true;
+                        }
+                    });
+                    return switched;
+                });
+                var loop = program.Get<List<ImageCache>>("m_imageLoopList");
+                RunningProgram.WaitUntil(() => loop.Count > 0);
+                Assert.Equal(program.Get<ImageTypes>("m_selectedImage"), loop[0].ImageType);
+                Assert.Equal(0, loop[0].Index);
             }
         }
 
