@@ -110,9 +110,8 @@ namespace ValriTia.WindowsMobile.UI
        
         void textBoxDisclaimer_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key value 13 is Enter. Marking it handled keeps the key from also acting on the
-            // form.
-            if (e.KeyValue==13)
+            // Marking Enter handled keeps the key from also acting on the form.
+            if (e.KeyCode==Keys.Enter)
             {
                 textBoxDisclaimer.Hide();
                 e.Handled = true;
@@ -124,7 +123,7 @@ namespace ValriTia.WindowsMobile.UI
             //special key intercept
             if (textBoxDisclaimer.Visible)
             {
-                if (e.KeyValue==13)//return
+                if (e.KeyCode==Keys.Enter)
                 {
                     textBoxDisclaimer.Hide();
                 }
@@ -134,35 +133,35 @@ namespace ValriTia.WindowsMobile.UI
 
             if (touchListBoxPages.Visible)
             {
-                // Key values 37 to 40 are left, up, right and down arrows. With the list open,
-                // they move the selection or pick or close the list instead of changing the image.
-                switch (e.KeyValue)
+                // With the list open, the arrow keys move the selection or pick or close the list
+                // instead of changing the image.
+                switch (e.KeyCode)
                 {
-                    case 40://down
+                    case Keys.Down:
                         touchListBoxPages.SelectedIndex += 1;
                         break;
-                    case 38://up
+                    case Keys.Up:
                         touchListBoxPages.SelectedIndex -= 1;
                         break;
-                    case 13://return
-                    case 39: //right
+                    case Keys.Enter:
+                    case Keys.Right:
                         touchListBoxPages_ItemClick(sender, touchListBoxPages.SelectedIndex);
                         break;
-                    case 37: //left
+                    case Keys.Left:
                         titleBarTouchList_RButtonMouseDown(null);
                         break;
                 }
                 return;
             }
-            switch (e.KeyValue)
+            switch (e.KeyCode)
             {
-                case 40://down
+                case Keys.Down:
                     DisplayNextImage();
                     break;
-                case 38: //up
+                case Keys.Up:
                     DisplayPreviousImage();
                     break;
-                case 13: //return
+                case Keys.Enter:
                     pictureBoxBottom_Click(sender, e);
                     break;
 
