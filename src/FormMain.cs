@@ -82,8 +82,7 @@ namespace ValriTia.WindowsMobile.UI
             KeyDown += FormMain_KeyDown;
             textBoxDisclaimer.KeyDown+=textBoxDisclaimer_KeyDown;
 
-            var resourceManager = ResourceManager.Instance;
-            resourceManager.CallingAssembly = Assembly.GetCallingAssembly();
+            ResourceManager.Instance.CallingAssembly = Assembly.GetCallingAssembly();
 
             //default Culture
             My.Application.CurrentCulture = My.Application.DefaultCulture;
@@ -173,8 +172,7 @@ namespace ValriTia.WindowsMobile.UI
         {
             var defaultImage = My.Application.GetResourceString("radar_local_type");
             // Parsing ignores case. It throws if the resource text is not an ImageTypes name.
-            var parse = Enum.Parse(typeof(ImageTypes), defaultImage, true);
-            return (ImageTypes) parse;
+            return (ImageTypes)Enum.Parse(typeof(ImageTypes), defaultImage, true);
 
         }
         
@@ -673,8 +671,8 @@ namespace ValriTia.WindowsMobile.UI
         {
             if (direction == "up")
             {
-                pictureBoxImage.Top = (pictureBoxImage.Height);
-                for (int y = (int)pictureBoxImage.Height; y > -1; y -= (int)pictureBoxImage.Height / 5)
+                pictureBoxImage.Top = pictureBoxImage.Height;
+                for (int y = pictureBoxImage.Height; y > -1; y -= pictureBoxImage.Height / 5)
                 {
                     pictureBoxImage.Top = y;
                     pictureBoxImage.Refresh();
@@ -683,8 +681,8 @@ namespace ValriTia.WindowsMobile.UI
             }
             if (direction == "down")
             {
-                pictureBoxImage.Top = -(pictureBoxImage.Height);
-                for (int y = -(int)pictureBoxImage.Height; y < 1; y += (int)pictureBoxImage.Height / 5)
+                pictureBoxImage.Top = -pictureBoxImage.Height;
+                for (int y = -pictureBoxImage.Height; y < 1; y += pictureBoxImage.Height / 5)
                 {
                     pictureBoxImage.Top = y;
                     pictureBoxImage.Refresh();
@@ -786,8 +784,7 @@ namespace ValriTia.WindowsMobile.UI
                    // On the image page, every other tag is an ImageTypes value. Taking
                    // selectedIndex as the page index relies on the list order matching
                    // m_pageImages.
-                   var imageTypes = (ImageTypes)item.Tag;
-                    m_selectedImage = imageTypes;
+                    m_selectedImage = (ImageTypes)item.Tag;
                     m_pageIndex = selectedIndex;
                     InitImage(); // load new image 
             }

@@ -109,8 +109,7 @@ namespace ValriTia.WindowsMobile.UI
         {
             // CallingAssembly is set on the shared singleton before any GetString call below.
             // Every later lookup in this method goes through that same instance.
-            ValriTia.WindowsMobile.Framework.ResourceManager resources = ValriTia.WindowsMobile.Framework.ResourceManager.Instance;
-            resources.CallingAssembly = Assembly.GetCallingAssembly();
+            ValriTia.WindowsMobile.Framework.ResourceManager.Instance.CallingAssembly = Assembly.GetCallingAssembly();
 
             List<TouchListItem> items = new List<TouchListItem>();
             
