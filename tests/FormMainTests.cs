@@ -107,7 +107,7 @@ namespace ValriTia.WindowsMobile.UI.Tests
                 program.Key(Keys.Enter);
                 Assert.Equal(ImageTypes.ValritiaScandinavie, program.Get<ImageTypes>("m_selectedImage"));
                 Assert.NotNull(program.MenuItem("Avsluta"));
-                Assert.Equal(new[] { ImageTypes.ValritiaScandinavie, ImageTypes.ValritiaEuropa, ImageTypes.SatellietEuropa }, program.Get<System.Collections.Generic.List<ImageTypes>>("m_pageImages").ToArray());
+                Assert.Equal(new[] { ImageTypes.ValritiaScandinavie, ImageTypes.ValritiaEuropa, ImageTypes.SatellietEuropa }, program.Get<List<ImageTypes>>("m_pageImages").ToArray());
             }
         }
 
